@@ -71,6 +71,8 @@ public class Matter_Instantiator : MonoBehaviour {
 	/// Matter_selection index into it.
 	/// </summary>
 	void Awake(){
+		// Scene 1 holds both instantiators; only the one for the chosen mode spawns.
+		enabled = Persistant_Object.game_mode == Persistant_Object.Game_mode.journey;
 
 		//ASSIGN::LEVEL [INT]
 		if (GameObject.FindGameObjectWithTag("Persistant") != null){

@@ -39,6 +39,10 @@ public class Matter_Instantiator_Survival : MonoBehaviour {
 	public GameOver _gameover;//when the level distance is survived, the game is over...[WINNER!!].
 	
 	
+	void Awake(){
+		enabled = Persistant_Object.game_mode == Persistant_Object.Game_mode.survival;
+	}
+	
 	// Use this for initialization
 	void Start () {
 		//ASSIGN_VALUES...

@@ -58,6 +58,7 @@ public class Player : MonoBehaviour {
 			shield_time = Persistant_Object.regen_shield_time;
 			
 		}
+		Tutorial.Show_Gameplay_Tutorial();
 	}
 
 	public void inst_ship()

@@ -10,7 +10,7 @@ public class Survival_Menu : MonoBehaviour
 {
     public GameObject level_content, level_tile;
 
-    int prev_level_index;
+    int prev_level_index = -1;
     /// <summary>
     /// Target distance per level index, shown in metres on the details panel. The length (30) must
     /// match the tile count created in Awake.
