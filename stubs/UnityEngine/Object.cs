@@ -25,6 +25,10 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object { return Engine.Clone(original, null, Quaternion.identity); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return Engine.Clone(original, position, rotation); }
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
+		}
 		public static void Destroy(Object obj) { if (obj) Engine.doomed.Add(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
