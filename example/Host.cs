@@ -83,6 +83,7 @@ public static class Host
 			Engine.Frame(frame);
 		}
 		g.GetComponent<IEndDragHandler>().OnEndDrag(data);
+		Engine.Frame(frame);
 	}
 
 	static void Main()

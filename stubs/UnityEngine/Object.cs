@@ -233,6 +233,7 @@ namespace UnityEngine
 			Input.touches = new Touch[0];
 			PlayerPrefs.DeleteAll();
 			Social.Active = null;
+			Random.rng = new System.Random(1);
 		}
 
 		/// <summary>Moves a hierarchy the host made out of the scene: it becomes an asset (a prefab).</summary>
