@@ -269,7 +269,7 @@ public static class Scenes
 		Matter_Moving moving = g.AddComponent<Matter_Moving>();
 		moving.random_position = random_position;
 		moving.random_pos_range = new float[] { .4f, .5f, .6f, .7f };
-		moving.modify_size = true;
+		moving.modify_size = random_position;
 		moving.size_multiplier = new float[] { 1, 1, 1.1f, 1.2f };
 		g.AddComponent<Matter_Destroyer>();
 		if (make == null) collider(g, "Collider", 3, .5f);
