@@ -84,6 +84,15 @@ public class RuleTests : GameTest
 		}
 	}
 
+	[Fact]
+	public void Survival_details_are_filled_for_the_first_level_on_first_view()
+	{
+		OpenMenu("Survival");
+		Assert.Equal(1, Find<Menu_Horizontal_Rect>("Survival Levels")._currentScreen);
+		Assert.Equal("0000<size=15>M</size>", Text("Survival Best Distance"));
+		Assert.Equal("1200<size=15>M</size>", Text("Survival Level Distance"));
+	}
+
 	[Theory]
 	[InlineData(4, "IV")]
 	[InlineData(9, "IX")]
