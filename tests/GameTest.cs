@@ -28,7 +28,6 @@ public abstract class GameTest
 
 	protected void Start() { Host.Start(null); }
 	protected static void Run(params string[] commands) { foreach (string c in commands) Host.Run(c); }
-	protected static void Frames(int n) { Host.Frames(n); }
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
 	protected static T Find<T>(string name) where T : class { return GameObject.Find(name).GetComponent<T>(); }
 	protected static T Child<T>(string name, string path) where T : class { return GameObject.Find(name).transform.Find(path).GetComponent<T>(); }
