@@ -47,7 +47,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -94,9 +93,9 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToArray())
 			{
-				MethodInfo m = Engine.Method(mb.GetType(), methodName, 1) ?? Engine.Method(mb.GetType(), methodName, 0);
-				if (m == null) continue;
-				m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { value } : null);
+				if (Engine.Method(mb.GetType(), methodName, 1) != null) Engine.Call(mb, methodName, value);
+				else if (Engine.Method(mb.GetType(), methodName, 0) != null) Engine.Call(mb, methodName);
+				else continue;
 				return;
 			}
 			Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
