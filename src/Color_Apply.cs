@@ -10,14 +10,22 @@ public class Color_Apply : MonoBehaviour {
 	public bool color_override;
 	public Color ovverride_color;
 
+	SpriteRenderer sprite;
+	Renderer renderer;
+	ParticleSystem particles;
+	Graphic graphic;
+
+	void Awake()
+	{
+		sprite = GetComponent<SpriteRenderer>();
+		renderer = GetComponent<Renderer>();
+		particles = GetComponent<ParticleSystem>();
+		graphic = GetComponent<Graphic>();
+	}
+
 	void Update()
 	{
 		Color color = color_override ? ovverride_color : Color_Generator.color;
-
-		SpriteRenderer sprite = GetComponent<SpriteRenderer>();
-		Renderer renderer = GetComponent<Renderer>();
-		ParticleSystem particles = GetComponent<ParticleSystem>();
-		Graphic graphic = GetComponent<Graphic>();
 
 		if(sprite != null)
 			sprite.color = color;
