@@ -13,6 +13,12 @@ public class Menu_Horizontal_Rect : MonoBehaviour, IBeginDragHandler, IDragHandl
 	public bool isdragging;
 
 	float drag_start_x;
+	RectTransform rect_transform;
+
+	void Awake()
+	{
+		rect_transform = GetComponent<RectTransform>();
+	}
 
 	public void Set_Custom_Screen(int screen)
 	{
@@ -41,7 +47,7 @@ public class Menu_Horizontal_Rect : MonoBehaviour, IBeginDragHandler, IDragHandl
 	{
 		if(!isdragging)
 		{
-			float page_width = GetComponent<RectTransform>().sizeDelta.x;
+			float page_width = rect_transform.sizeDelta.x;
 			content.anchoredPosition = Vector2.Lerp(content.anchoredPosition, new Vector2(-_currentScreen * page_width, content.anchoredPosition.y), Time.unscaledDeltaTime * slide_speed);
 		}
 	}
