@@ -47,8 +47,8 @@ public class Journey_Menu : MonoBehaviour
 
     void Update()
     {
-        // At either end only the arrow pointing off the end is hidden; the other one is left in
-        // whatever state it had.
+        // At either end the arrow pointing off the end is hidden and the one pointing back into
+        // the list is shown.
         int screen = _menu_hor_rect._currentScreen;
         if (screen == 0)
         {
@@ -56,6 +56,7 @@ public class Journey_Menu : MonoBehaviour
             {
                 left_arrow_button.SetActive(false);
             }
+            right_arrow_button.SetActive(true);
         }
         else if (screen == level.Length - 1)
         {
@@ -63,6 +64,7 @@ public class Journey_Menu : MonoBehaviour
             {
                 right_arrow_button.SetActive(false);
             }
+            left_arrow_button.SetActive(true);
         }
         else
         {

@@ -52,8 +52,7 @@ public class LeaderBoard_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Only indices 0 to 8 have a board; any other index, including 9, returns "Not found" and logs
-    /// a warning.
+    /// Only indices 0 to 9 have a board; any other index returns "Not found" and logs a warning.
     /// </summary>
     static string Get_Leaderboard_Id(int level_id)
     {
@@ -77,6 +76,8 @@ public class LeaderBoard_Manager : MonoBehaviour
             case (7): id = "YOUR_LEADERBOARD_ID_RESISTANCE";
                 break;
             case (8): id = "YOUR_LEADERBOARD_ID_TERMINAL";
+                break;
+            case (9): id = "YOUR_LEADERBOARD_ID_FINAL";
                 break;
             default: id = "Not found";
                 Debug.LogWarning("leaderboard of level " + level_id + " not found");

@@ -376,7 +376,8 @@ public class Pause_Menu : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Waits on unscaled time so the delay still elapses while time scale is 0.
+	/// Waits on unscaled time so the delay still elapses while time scale is 0, then loads the scene
+	/// at normal speed.
 	/// </summary>
 	IEnumerator load_level(int level,float waitfortime)
 	{
@@ -386,6 +387,7 @@ public class Pause_Menu : MonoBehaviour {
 			t+=Time.unscaledDeltaTime;
 			yield return null;
 		}
+		Time.timeScale = 1;
 		UnityEngine.SceneManagement.SceneManager.LoadScene(level);
 	}
 

@@ -48,6 +48,9 @@ public class Settings_Menu : MonoBehaviour
 
     public void tutorial_mode_toggle(bool turnOn)
     {
+        // Only a change from the saved value is the player's, and only that shows a toast.
+        if(turnOn == (PlayerPrefs.GetInt("Tutorial_Mode", 1) == 1))
+            return;
         if(turnOn)
         {
             PlayerPrefs.SetInt("Tutorial_Mode", 1);
@@ -66,8 +69,7 @@ public class Settings_Menu : MonoBehaviour
     {
         // A missing key reads as 1, so tutorial mode is on until the player turns it off.
         int tutorial_mode = PlayerPrefs.GetInt("Tutorial_Mode", 1);
-        // Setting isOn may fire the toggle's change handler, which would write the same value back
-        // and show a toast.
+        // Setting isOn may fire the toggle's change handler, which leaves the same value alone.
         if(tutorial_mode == 1)
         {
             tutorial_toggle.isOn = true;

@@ -50,11 +50,17 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Journey_menu_lists_ten_levels_locks_those_past_the_unlocked_one_and_opens_ship_select()
+	public void Journey_menu_lists_ten_levels_locks_those_past_the_unlocked_one_shows_the_arrows_back_into_the_list_and_opens_ship_select()
 	{
+		OpenMenu("Journey");
+		Find<Menu_Horizontal_Rect>("Journey Levels").Set_Custom_Screen(9);
+		Run("frames 5", "back", "frames 30", "press Journey", "frames 100");
+		Assert.NotNull(Find("Journey Right"));
+		Assert.Null(Find("Journey Left"));
 		GameStats.set_Journey_Unlocked_Upto_Level(2);
 		GameStats.set_Journey_Score(1, 1234.5f);
-		OpenMenu("Journey");
+		SceneManager.LoadScene(0);
+		Run("frames 100");
 		Assert.Equal(10, Find<Menu_Horizontal_Rect>("Journey Levels").content.childCount);
 		Assert.Equal(2, Find<Menu_Horizontal_Rect>("Journey Levels")._currentScreen);
 		Assert.Equal("COMFORT", Child<Text>("level 1", "Level Title").text);
@@ -129,7 +135,9 @@ public class JobTests : GameTest
 	{
 		GameStats.set_total_games_played(3);
 		GameStats.set_total_time_played(93725);
+		PlayerPrefs.SetInt("Tutorial_Mode", 0);
 		OpenMenu("Settings");
+		Assert.Null(Find("_TOAST(Clone)"));
 		Assert.Equal("SIGN OUT", Child<Text>("Sign In Toggle", "Label").text);
 		Run("press Audio Toggle", "press Music Toggle");
 		Assert.Equal("AUDIO <SIZE=26>OFF</SIZE>", Text("Audio Label"));
@@ -137,8 +145,8 @@ public class JobTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("isAudio", 1));
 		Assert.False(Menu_Audio.isMusic);
 		Run("press Tutorial Toggle", "frames 1");
-		Assert.Equal(0, PlayerPrefs.GetInt("Tutorial_Mode", 1));
-		Assert.Equal("TUTORIAL MODE DISABLED", Text("Toast Message"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Tutorial_Mode", 0));
+		Assert.Equal("START A GAME TO SEE TUTORIAL", Text("Toast Message"));
 		Run("press Sign In Toggle");
 		Assert.Equal("SIGN IN", Child<Text>("Sign In Toggle", "Label").text);
 		Assert.False(PlayGamesPlatform.Instance.IsAuthenticated());
@@ -318,6 +326,9 @@ public class JobTests : GameTest
 		Run("press Restart", "frames 70");
 		Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
 		Assert.Equal(0, Distance.distance);
+		Run("touch 0.5", "frames 180");
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(Distance.distance > 0);
 		Run("press Home", "frames 70");
 		Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
 		Assert.Equal(Mainmenu.Menus.mainmenu, Mainmenu._curr_menu);

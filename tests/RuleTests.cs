@@ -45,7 +45,7 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void The_last_journey_level_never_advances()
+	public void The_last_journey_level_never_advances_and_posts_to_its_own_board()
 	{
 		Matter_Instantiator journey = StillJourney(9);
 		journey.gameObject.SetActive(true);
@@ -55,6 +55,8 @@ public class RuleTests : GameTest
 		Run("frames 90");
 		Assert.Equal(9, journey.Level);
 		Assert.Equal("000M LEFT", Text("Distance Left"));
+		Find<GameOver>("Gameover").gameover(true);
+		Assert.Contains("on YOUR_LEADERBOARD_ID_FINAL", output.ToString());
 	}
 
 	[Fact]
