@@ -43,7 +43,8 @@ public static class Host
 			case "press":
 				GameObject pressed = Find(rest);
 				if (pressed.GetComponent<Button>() != null) pressed.GetComponent<Button>().onClick.Invoke();
-				else pressed.GetComponent<Toggle>().isOn = !pressed.GetComponent<Toggle>().isOn;
+				else if (pressed.GetComponent<Toggle>() != null) pressed.GetComponent<Toggle>().isOn = !pressed.GetComponent<Toggle>().isOn;
+				else throw new ArgumentException(rest + " has no Button or Toggle");
 				break;
 			case "send": Find(w[1]).SendMessage(w[2], w.Length > 3 ? Arg(w[3]) : null); break;
 			case "swipe": Swipe(Find(string.Join(" ", w.Skip(1).SkipLast(1))), w.Last() == "left" ? -1 : 1); break;

@@ -90,6 +90,9 @@ public static class Scenes
 	static Menu_Audio audio(GameObject panel)
 	{
 		Menu_Audio a = obj("Menu Audio", null, typeof(AudioSource)).AddComponent<Menu_Audio>();
+		a.button_click_audio = new AudioClip { name = "click" };
+		a.toggle_audio = new AudioClip { name = "toggle" };
+		a.show_upgrade_audio = new AudioClip { name = "upgrade" };
 		a.audio_toggle = toggle("Audio Toggle", panel, true, a.audio_toggle_value);
 		a.audio_text = text("Audio Label", a.audio_toggle.gameObject);
 		a.music_toggle = toggle("Music Toggle", panel, true, a.music_toggle_value);
@@ -226,7 +229,7 @@ public static class Scenes
 		about.AddComponent<Accordion>();
 		stm._signIn = sign_in(settings_panel);
 		stm.tutorial_toggle = toggle("Tutorial Toggle", settings_panel, true, stm.tutorial_mode_toggle);
-		audio(settings_panel);
+		Menu_Audio menu_audio = audio(settings_panel);
 		stm.buttons = ui("Buttons", about);
 		button("Show Stats", stm.buttons, stm.Show_Stats);
 		button("Rate", stm.buttons, () => mm.openURL("https://play.google.com/store/apps/details?id=com.example.app"));
@@ -249,6 +252,13 @@ public static class Scenes
 		tt.title_body = obj("Title Body", title).AddComponent<Animator>();
 		tt._color_gen = color_gen;
 		tt.mainmenu = main;
+
+		// The menus' sounds: the buttons click, the settings toggles and the power buttons have their own.
+		foreach (string name in new[] { "Journey", "Survival", "Settings", "About", "Leaderboards", "Journey Left", "Journey Right", "Upgrade", "Start", "Select Level", "Play", "Show Stats", "Rate" })
+			GameObject.Find(name).GetComponent<Button>().onClick.AddListener(menu_audio.Play_button_click);
+		foreach (string name in new[] { "Audio Toggle", "Music Toggle", "Tutorial Toggle", "Sign In Toggle" })
+			GameObject.Find(name).GetComponent<Toggle>().onValueChanged.AddListener(on => menu_audio.Play_toggle_press());
+		foreach (string name in power_names) GameObject.Find(name).GetComponent<Button>().onClick.AddListener(menu_audio.Play_upgrade_click);
 	}
 
 	static int collision_layer = 8;
@@ -346,9 +356,9 @@ public static class Scenes
 		Sound_Manger sound = player_go.AddComponent<Sound_Manger>();
 		sound.ship_engine = obj("Engine Sound", player_go).AddComponent<AudioSource>();
 		sound.ship_sounds = obj("Ship Sounds", player_go).AddComponent<AudioSource>();
-		sound.shield_offline = new AudioClip();
-		sound.shield_online = new AudioClip();
-		sound.ship_destroyed = new AudioClip();
+		sound.shield_offline = new AudioClip { name = "shield offline" };
+		sound.shield_online = new AudioClip { name = "shield online" };
+		sound.ship_destroyed = new AudioClip { name = "ship destroyed" };
 		Player player = player_go.AddComponent<Player>();
 		player.addShip = Enumerable.Range(0, 5).Select(ship).ToArray();
 		player.shield = true;
@@ -401,7 +411,7 @@ public static class Scenes
 		button("Game Settings", pause.options_canvas, pause.Options_Settings);
 		button("Close Settings", pause.options_canvas, pause.Options_close_Settings);
 		sign_in(pause.options_canvas);
-		audio(pause.options_canvas);
+		audio(pause.options_canvas).audio_toggle.onValueChanged.AddListener(sound.ship_audio_toggle);
 
 		GameOver gameover = tagged(obj("Gameover", null), "Gameover").AddComponent<GameOver>();
 		gameover.panel = ui("Game Over Panel", hud);

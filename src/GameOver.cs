@@ -56,6 +56,8 @@ public class GameOver : MonoBehaviour {
 		}
 
 		panel.SetActive(true);
-		gameover_text.text = (ship_destroyed ? "SHIP DESTROYED" : "LEVEL SURVIVED") + "\n" + ((int)distance).ToString("0000") + " M";
+		//as the mode's menu shows its best: the journey menu drops the fraction, the survival menu rounds
+		float shown = Persistant_Object.game_mode == Persistant_Object.Game_mode.journey ? (int)distance : distance;
+		gameover_text.text = (ship_destroyed ? "SHIP DESTROYED" : "LEVEL SURVIVED") + "\n" + shown.ToString("0000") + " M";
 	}
 }

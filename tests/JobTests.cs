@@ -83,6 +83,7 @@ public class JobTests : GameTest
 		Run("press level 0", "frames 30");
 		Assert.Equal("250", Text("Credits"));
 		Run("press Backup Shield", "frames 5");
+		Assert.Contains("Audio: Menu Audio plays upgrade", output.ToString());
 		Assert.Equal("FROM <size=32>3</size> TO <size=42>4</size>", Text("Overview"));
 		Assert.Equal("BACKUP SHIELD LASTS 4 SECONDS", Text("Description"));
 		Assert.Equal("100 CREDITS", Text("Upgrade Button Text"));
@@ -138,12 +139,14 @@ public class JobTests : GameTest
 		PlayerPrefs.SetInt("Tutorial_Mode", 0);
 		OpenMenu("Settings");
 		Assert.Null(Find("_TOAST(Clone)"));
+		Assert.Contains("Audio: Menu Audio plays click", output.ToString());
 		Assert.Equal("SIGN OUT", Child<Text>("Sign In Toggle", "Label").text);
 		Run("press Audio Toggle", "press Music Toggle");
 		Assert.Equal("AUDIO <SIZE=26>OFF</SIZE>", Text("Audio Label"));
 		Assert.Equal("MUSIC <SIZE=26>OFF</SIZE>", Text("Music Label"));
 		Assert.Equal(0, PlayerPrefs.GetInt("isAudio", 1));
 		Assert.False(Menu_Audio.isMusic);
+		output.GetStringBuilder().Clear();
 		Run("press Tutorial Toggle", "frames 1");
 		Assert.Equal(1, PlayerPrefs.GetInt("Tutorial_Mode", 0));
 		Assert.Equal("START A GAME TO SEE TUTORIAL", Text("Toast Message"));
@@ -158,6 +161,7 @@ public class JobTests : GameTest
 		Assert.Equal("02h:02m:05s", Text("Time Played"));
 		Run("back", "frames 30");
 		Assert.Null(Find("Stats"));
+		Assert.DoesNotContain("Audio: Menu Audio plays", output.ToString());
 	}
 
 	[Fact]
@@ -193,11 +197,19 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Journey_game_spawns_falling_obstacles_counts_distance_and_moves_to_the_next_level()
+	public void Journey_game_spawns_falling_obstacles_counts_distance_sounds_the_engine_colours_the_light_and_moves_to_the_next_level()
 	{
 		StartJourney(0);
 		Find<Player>("Player").no_collision_detection = true;
 		Run("frames 300");
+		AudioSource engine = Find<AudioSource>("Engine Sound");
+		Assert.True(engine.isPlaying);
+		Run("press Audio Toggle");
+		Assert.False(engine.isPlaying);
+		Run("press Audio Toggle");
+		Assert.True(engine.isPlaying);
+		Material light = Ship().Find("Dynamic Light").GetComponent<DynamicLight>().lightMaterial;
+		Assert.Equal(Color_Generator.color, light.color);
 		Transform spawner = Find("Spawner").transform;
 		Assert.True(spawner.childCount > 0);
 		Transform newest = spawner.GetChild(spawner.childCount - 1);
@@ -215,6 +227,7 @@ public class JobTests : GameTest
 		Assert.Equal("COMFORT UNLOCKED", Text("Greeting Line 2"));
 		Assert.Equal(4000, Find<Live_Stats>("Live Stats").curr_level_distance);
 		Assert.Equal(Theme.Theme_type.theme2, Find<Theme>("Theme")._theme_type);
+		Assert.NotEqual(Color_Generator.color, Ship().Find("Dynamic Light").GetComponent<DynamicLight>().lightMaterial.color);
 	}
 
 	[Fact]
@@ -387,6 +400,7 @@ public class JobTests : GameTest
 		Distance.distance = 3100;
 		Run("frames 60");
 		GameOver gameover = Find<GameOver>("Gameover");
+		Distance.distance = 3150.6f;
 		float distance = Distance.distance;
 		gameover.gameover(true);
 		gameover.gameover(true);
@@ -403,15 +417,16 @@ public class JobTests : GameTest
 		StartSurvival(0);
 		Find<Player>("Player").no_collision_detection = true;
 		Run("frames 200");
-		Distance.distance = 500;
+		Distance.distance = 499.6f;
 		Find<GameOver>("Gameover").gameover(true);
-		Assert.Equal(500, GameStats.get_Survival_CurrLevel_Score());
+		Assert.Equal("SHIP DESTROYED\n0500 M", Text("Game Over Text"));
+		Assert.Equal(499.6f, GameStats.get_Survival_CurrLevel_Score());
 		Assert.Equal(0, GameStats.get_Survival_CurrLevel());
 		Run("press Play Again", "frames 70");
 		Find<Player>("Player").no_collision_detection = true;
 		Run("frames 200");
 		Distance.distance = 300;
 		Find<GameOver>("Gameover").gameover(true);
-		Assert.Equal(500, GameStats.get_Survival_CurrLevel_Score());
+		Assert.Equal(499.6f, GameStats.get_Survival_CurrLevel_Score());
 	}
 }

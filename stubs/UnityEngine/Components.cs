@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: camera, 2D line casts, input, screen, saves, and the parts that
-// only keep what they were last told (animator, audio, renderers); nothing is drawn or sounded.
+// only keep what they were last told (animator, renderers) or print it (audio); nothing is drawn
+// or sounded.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -184,10 +185,9 @@ namespace UnityEngine
 	{
 		public float pitch = 1, panStereo;
 		public bool isPlaying { get; private set; }
-		public AudioClip lastShot;
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { lastShot = clip; }
+		public void Play() { isPlaying = true; Console.WriteLine("Audio: " + name + " plays"); }
+		public void Stop() { isPlaying = false; Console.WriteLine("Audio: " + name + " stops"); }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { Console.WriteLine("Audio: " + name + " plays " + clip.name); }
 	}
 
 	public class Shader : Object
