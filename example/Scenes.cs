@@ -256,9 +256,9 @@ public static class Scenes
 		// The menus' sounds: the buttons click, the settings toggles and the power buttons have their own.
 		foreach (string name in new[] { "Journey", "Survival", "Settings", "About", "Leaderboards", "Journey Left", "Journey Right", "Upgrade", "Start", "Select Level", "Play", "Show Stats", "Rate" })
 			GameObject.Find(name).GetComponent<Button>().onClick.AddListener(menu_audio.Play_button_click);
-		foreach (string name in new[] { "Audio Toggle", "Music Toggle", "Tutorial Toggle", "Sign In Toggle" })
-			GameObject.Find(name).GetComponent<Toggle>().onValueChanged.AddListener(on => menu_audio.Play_toggle_press());
-		foreach (string name in power_names) GameObject.Find(name).GetComponent<Button>().onClick.AddListener(menu_audio.Play_upgrade_click);
+		foreach (Toggle t in new[] { menu_audio.audio_toggle, menu_audio.music_toggle, stm.tutorial_toggle, stm._signIn.signInOut })
+			t.onValueChanged.AddListener(on => menu_audio.Play_toggle_press());
+		foreach (Select_Ship_Menu.PowerUps power in ssm.powers) power.button.onClick.AddListener(menu_audio.Play_upgrade_click);
 	}
 
 	static int collision_layer = 8;

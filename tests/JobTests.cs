@@ -208,8 +208,8 @@ public class JobTests : GameTest
 		Assert.False(engine.isPlaying);
 		Run("press Audio Toggle");
 		Assert.True(engine.isPlaying);
-		Material light = Ship().Find("Dynamic Light").GetComponent<DynamicLight>().lightMaterial;
-		Assert.Equal(Color_Generator.color, light.color);
+		DynamicLight light = Ship().Find("Dynamic Light").GetComponent<DynamicLight>();
+		Assert.Equal(Color_Generator.color, light.lightMaterial.color);
 		Transform spawner = Find("Spawner").transform;
 		Assert.True(spawner.childCount > 0);
 		Transform newest = spawner.GetChild(spawner.childCount - 1);
@@ -227,7 +227,7 @@ public class JobTests : GameTest
 		Assert.Equal("COMFORT UNLOCKED", Text("Greeting Line 2"));
 		Assert.Equal(4000, Find<Live_Stats>("Live Stats").curr_level_distance);
 		Assert.Equal(Theme.Theme_type.theme2, Find<Theme>("Theme")._theme_type);
-		Assert.NotEqual(Color_Generator.color, Ship().Find("Dynamic Light").GetComponent<DynamicLight>().lightMaterial.color);
+		Assert.NotEqual(Color_Generator.color, light.lightMaterial.color);
 	}
 
 	[Fact]
