@@ -93,6 +93,7 @@ public class Mainmenu : MonoBehaviour
                     caution.GetComponent<Toast>().show_toast("TAP <color=#ff0000>BACK</color> ONCE AGAIN TO <color=#ff0000>EXIT</color>", true, 2);
 
                     check_exit = true;
+                    return;
                 }
                 else
                 {
@@ -101,6 +102,8 @@ public class Mainmenu : MonoBehaviour
             }
             else
             {
+                exit_timer = 0;
+                check_exit = false;
                 Go_back();
             }
         }
@@ -117,8 +120,8 @@ public class Mainmenu : MonoBehaviour
             }
             if (Input.GetKeyUp(KeyCode.Escape))
             {
-                // The 0.1 second guard keeps the same key release that set check_exit from also
-                // quitting in this frame.
+                // The key release that set check_exit returned above; the 0.1 second guard also
+                // ignores a second release that follows at once.
                 if (exit_timer > 0.1f)
                 {
                     Application.Quit();

@@ -216,7 +216,7 @@ public class Matter_Instantiator : MonoBehaviour {
 				StartCoroutine(When_Level_Changes());
 			}
 
-			apply_level_values(curr_level_total_distance);
+			apply_level_values(Distance.distance - distance_offset);
 			
 		}//GameOver.IsGameover end...
 

@@ -28,9 +28,8 @@ public class Show_Stats : MonoBehaviour
     string sec_to_time(float secs)
     {
         System. TimeSpan t = System. TimeSpan. FromSeconds(secs);
-        // Hours are the Hours component only, so full days are dropped; 90000 seconds (25 h) shows
-        // as 01h:00m:00s.
-        string answer = string.Format("{0:D2}h:{1:D2}m:{2:D2}s", t.Hours, t.Minutes, t.Seconds);
+        // Hours count the full days too, so 90000 seconds (25 h) shows as 25h:00m:00s.
+        string answer = string.Format("{0:D2}h:{1:D2}m:{2:D2}s", (int)t.TotalHours, t.Minutes, t.Seconds);
         return answer;
     }
 

@@ -158,7 +158,7 @@ public class JobTests : GameTest
 		Assert.True(Social.localUser.authenticated);
 		Run("back", "frames 30", "press About", "frames 100", "press Show Stats", "frames 1");
 		Assert.Equal("3", Text("Games Played"));
-		Assert.Equal("02h:02m:05s", Text("Time Played"));
+		Assert.Equal("26h:02m:05s", Text("Time Played"));
 		Run("back", "frames 30");
 		Assert.Null(Find("Stats"));
 		Assert.DoesNotContain("Audio: Menu Audio plays", output.ToString());
@@ -222,6 +222,7 @@ public class JobTests : GameTest
 		Distance.distance = 2995;
 		Run("frames 90");
 		Assert.Equal(1, Find<Matter_Instantiator>("Spawner").Level);
+		Assert.InRange(Matter_Modifier.speed, 13, 13.1f);
 		Run("frames 130");
 		Assert.Equal("3000 M COMPLETE", Text("Greeting Line 1"));
 		Assert.Equal("COMFORT UNLOCKED", Text("Greeting Line 2"));
