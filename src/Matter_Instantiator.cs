@@ -206,6 +206,7 @@ public class Matter_Instantiator : MonoBehaviour {
 				// distance_offset adds up the finished levels, so distances stay relative to the
 				// start of the current level.
 				distance_offset = distance_offset + curr_level_distance;
+				curr_level_total_distance -= curr_level_distance;
 				Level++;
 				//===============================
 				probability = new float[level_values[Level].matter.Length];
@@ -216,7 +217,7 @@ public class Matter_Instantiator : MonoBehaviour {
 				StartCoroutine(When_Level_Changes());
 			}
 
-			apply_level_values(Distance.distance - distance_offset);
+			apply_level_values(curr_level_total_distance);
 			
 		}//GameOver.IsGameover end...
 
