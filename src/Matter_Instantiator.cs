@@ -230,9 +230,9 @@ public class Matter_Instantiator : MonoBehaviour {
 	void generate_probability(){
 		
 		
-		float KeyInHallKeyInPocket = (float)Level_distance[Level]/(probability.Length - 1);
-		float change_by_index_val_Multiple = (Distance.distance - distance_offset)/KeyInHallKeyInPocket;
-		int nearest_index = (int)change_by_index_val_Multiple;
+		float distance_per_step = (float)Level_distance[Level]/(probability.Length - 1);
+		float step_position = (Distance.distance - distance_offset)/distance_per_step;
+		int nearest_index = (int)step_position;
 		
 		//GENERATE A PROBABILITY_CLUSTER!!
 		
@@ -243,12 +243,12 @@ public class Matter_Instantiator : MonoBehaviour {
 			
 			//ONE INDEX FRONT [+1]...
 			if ((nearest_index + 1) < probability.Length){
-				probability[nearest_index + 1] = (float)System.Math.Round(change_by_index_val_Multiple % 1,2,MidpointRounding.AwayFromZero);
+				probability[nearest_index + 1] = (float)System.Math.Round(step_position % 1,2,MidpointRounding.AwayFromZero);
 			}
 			
 			//ONE INDEX BACK [-1]...
 			if (nearest_index > 0){
-				probability[nearest_index - 1] = (float)System.Math.Round(1 - (change_by_index_val_Multiple % 1),2,MidpointRounding.AwayFromZero) ;
+				probability[nearest_index - 1] = (float)System.Math.Round(1 - (step_position % 1),2,MidpointRounding.AwayFromZero) ;
 			}
 		}
 		else if (nearest_index >= probability.Length){

@@ -28,7 +28,7 @@ public class Ship_Upgrade_Dialog : MonoBehaviour
         this.powerup_index = powerup_index;
         upgrade_name_text.text = upgrade_dialog_box[powerup_index].upgrade_name;
         
-        string curr_level = _ship_menu.powers[powerup_index].curr_value.ToString();
+        string curr_value = _ship_menu.powers[powerup_index].curr_value.ToString();
         string description = upgrade_dialog_box[powerup_index].description;
         int level = _ship_menu.powers[powerup_index].curr_level;
         
@@ -37,15 +37,15 @@ public class Ship_Upgrade_Dialog : MonoBehaviour
         if(level >= _ship_menu.powers[powerup_index].Upgrade_credits.Length)
         {
             upgrade_button_text.text = "GO BACK";
-            description = description.Replace("%", curr_level);
+            description = description.Replace("%", curr_value);
             overview_text.text = "<size=32>FULLY UPGRADED</SIZE>";
         }
         else
         {
             upgrade_button_text.text = _ship_menu.powers[powerup_index].Upgrade_credits[level] + " CREDITS";
-            string next_level = _ship_menu.powers[powerup_index].next_value.ToString();
-            description = description.Replace("%", next_level);
-            overview_text.text = "FROM <size=32>" + curr_level + "</size> TO <size=42>" + next_level + "</size>";
+            string next_value = _ship_menu.powers[powerup_index].next_value.ToString();
+            description = description.Replace("%", next_value);
+            overview_text.text = "FROM <size=32>" + curr_value + "</size> TO <size=42>" + next_value + "</size>";
         }
         description_text.text = description;
         
