@@ -144,9 +144,8 @@ public class Journey_Menu : MonoBehaviour
         Mainmenu._curr_menu = Mainmenu.Menus.ship_select_menu;
     }
 
-    void change_level_type_color(int value)
+    void change_level_type_color(int index)
     {
-        int index = value;
         // Only starts a lerp when the visible screen changes, so the fade is not restarted every
         // frame.
         if (index != prev_color_index)

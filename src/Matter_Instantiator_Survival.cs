@@ -30,7 +30,7 @@ public class Matter_Instantiator_Survival : MonoBehaviour {
 		public int level_difficulty; //when the level structure changes,the probability of level distribution will update acc to Difficulty_Level....
 		
 	}//Class of level_values...End
-	[HeaderAttribute("Levels")]
+	[Header("Levels")]
 	public Level_values[] level_values;//array of level_values...
 	
 	

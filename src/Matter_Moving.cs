@@ -35,7 +35,7 @@ public class Matter_Moving : MonoBehaviour {
 			float speed = Matter_Modifier.speed;
 		
 			//stationary - so we desided to move relatively while player descends from top part to bottom part of the matter...
-			transform.Translate((Vector3)(-Vector2.up) * speed * Time.deltaTime,Space.World);
+			transform.Translate(-Vector2.up * speed * Time.deltaTime,Space.World);
 		}
 
 	}//update_method...END

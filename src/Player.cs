@@ -172,10 +172,8 @@ public class Player : MonoBehaviour {
 	{
 		float pos = cam.WorldToViewportPoint(ship.position).x;
 		
-		float temp = pos-0.5f;
-		
 		// Viewport x 0..1 maps to pan -1..1, so the engine sound follows the ship.
-		_sound_Manager.ship_engine.panStereo = temp*2;
+		_sound_Manager.ship_engine.panStereo = (pos-0.5f)*2;
 	}
 
 }//Class End

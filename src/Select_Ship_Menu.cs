@@ -143,7 +143,7 @@ public class Select_Ship_Menu : MonoBehaviour {
 	void Update_power_value(int powerup_index, int curr_level)
 	{
 		powers[powerup_index].curr_level = curr_level;
-		powers[powerup_index].slider.value = (float)curr_level;
+		powers[powerup_index].slider.value = curr_level;
 		// values is indexed by level, so it needs an entry for every level up to 5 (six entries).
 		powers[powerup_index].curr_value = powers[powerup_index].values[curr_level];
 

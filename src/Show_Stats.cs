@@ -27,10 +27,9 @@ public class Show_Stats : MonoBehaviour
 
     string sec_to_time(float secs)
     {
-        System. TimeSpan t = System. TimeSpan. FromSeconds(secs);
+        System.TimeSpan t = System.TimeSpan.FromSeconds(secs);
         // Hours count the full days too, so 90000 seconds (25 h) shows as 25h:00m:00s.
-        string answer = string.Format("{0:D2}h:{1:D2}m:{2:D2}s", (int)t.TotalHours, t.Minutes, t.Seconds);
-        return answer;
+        return string.Format("{0:D2}h:{1:D2}m:{2:D2}s", (int)t.TotalHours, t.Minutes, t.Seconds);
     }
 
 }
