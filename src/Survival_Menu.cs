@@ -12,8 +12,8 @@ public class Survival_Menu : MonoBehaviour
 
     int prev_level_index = -1;
     /// <summary>
-    /// Target distance per level index, shown in metres on the details panel. The length (30) must
-    /// match the tile count created in Awake.
+    /// Target distance per level index, shown in metres on the details panel. Awake creates one tile
+    /// per entry.
     /// </summary>
     public static readonly int[] level_distance = new int[]{
         1200, 1000, 1000, 1000, 1500, 1000, 1200, 1200, 1000,
@@ -54,7 +54,7 @@ public class Survival_Menu : MonoBehaviour
         survival_curr_level = GameStats.get_Survival_CurrLevel();
         // Tiles are built in Awake so they already exist when Start jumps the menu to the current
         // level.
-        instantiate_level_tiles(30);
+        instantiate_level_tiles(level_distance.Length);
     }
 
     void Start()
